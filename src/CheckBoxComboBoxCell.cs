@@ -15,6 +15,7 @@ namespace PresentationControls
 		public override void InitializeEditingControl(int rowIndex, object initialFormattedValue,
 			DataGridViewCellStyle dataGridViewCellStyle)
 		{
+			if(Type.GetType("Mono.Runtime") == null)
 			base.InitializeEditingControl(rowIndex, initialFormattedValue, dataGridViewCellStyle);
 
 			CheckBoxComboBoxEditingControl orec

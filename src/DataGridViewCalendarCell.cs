@@ -20,6 +20,7 @@ namespace PresentationControls
 
         public override void InitializeEditingControl(int rowIndex, object initialFormattedValue, DataGridViewCellStyle dataGridViewCellStyle)
         {
+            if (Type.GetType("Mono.Runtime") == null)
             base.InitializeEditingControl(rowIndex, initialFormattedValue, dataGridViewCellStyle);
 
             CalendarEditingControl ctl = this.DataGridView.EditingControl as CalendarEditingControl;

@@ -10,8 +10,8 @@ namespace PresentationControls
 	/// </summary>
 	public class DataGridViewTimeCell : DataGridViewTextBoxCell
 	{
-        public DateTime MinDate = DateTime.MinValue;
-        public DateTime MaxDate = DateTime.MaxValue;
+        public DateTime MinDate = DateTimePicker.MinimumDateTime;
+        public DateTime MaxDate = DateTimePicker.MaximumDateTime;
 
 		public DataGridViewTimeCell() : base()
 		{
@@ -22,6 +22,7 @@ namespace PresentationControls
 		public override void InitializeEditingControl(int rowIndex,
 			object initialFormattedValue, DataGridViewCellStyle dataGridViewCellStyle)
 		{
+			if(Type.GetType("Mono.Runtime") == null)
 			base.InitializeEditingControl(rowIndex,
 				initialFormattedValue, dataGridViewCellStyle);
 
