@@ -33,7 +33,7 @@ namespace PresentationControls
                 System.DateTime dt = System.DateTime.Now;
                 // An empty value takes the date from a public property named "Date" on the current
                 // row's Tag; if the Tag has none, dt stays at Now.
-                if (Value == (object)"")
+                if ("".Equals(Value))
                 {
                     var pi = new List<System.Reflection.PropertyInfo>(DataGridView.CurrentRow.Tag.GetType().GetProperties());
                     foreach (System.Reflection.PropertyInfo fi in pi)
