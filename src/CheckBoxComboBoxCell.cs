@@ -18,29 +18,29 @@ namespace PresentationControls
 			if(Type.GetType("Mono.Runtime") == null)
 			base.InitializeEditingControl(rowIndex, initialFormattedValue, dataGridViewCellStyle);
 
-			CheckBoxComboBoxEditingControl orec
+			CheckBoxComboBoxEditingControl editor
 				= DataGridView.EditingControl as CheckBoxComboBoxEditingControl;
 			DataGridViewCheckBoxComboBoxColumn col
 				= OwningColumn as DataGridViewCheckBoxComboBoxColumn;
 
 			// Clears first so reopening the editor does not duplicate items from the previous
 			// edit.
-			orec.Items.Clear();
+			editor.Items.Clear();
 
-			foreach(object var in col.Items)
+			foreach(object item in col.Items)
 			{
-				orec.Items.Add(var);
+				editor.Items.Add(item);
 				if(Value != null)
 				{
 					string[] tokens = Value.ToString().Split(',');
 					// Each just-added item starts unchecked and is checked if any trimmed token
 					// equals its text; matching is case-sensitive.
-					orec.CheckBoxItems[orec.CheckBoxItems.Count - 1].Checked = false;
+					editor.CheckBoxItems[editor.CheckBoxItems.Count - 1].Checked = false;
 					foreach(string s in tokens)
 					{
-						if(s.Trim() == var.ToString())
+						if(s.Trim() == item.ToString())
 						{
-							orec.CheckBoxItems[orec.CheckBoxItems.Count - 1].Checked
+							editor.CheckBoxItems[editor.CheckBoxItems.Count - 1].Checked
 								= true;
 						}
 					}
@@ -50,11 +50,11 @@ namespace PresentationControls
 			if(Value == null)
 			{
 				// A null value opens the editor with an empty string rather than null.
-				orec.Value = (string)DefaultNewRowValue;
+				editor.Value = (string)DefaultNewRowValue;
 			}
 			else
 			{
-				orec.Value = Value.ToString();
+				editor.Value = Value.ToString();
 			}
 		}
 
