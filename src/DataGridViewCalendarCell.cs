@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using System.Collections.Generic;
 
 namespace PresentationControls
 {
@@ -35,13 +34,12 @@ namespace PresentationControls
                 // row's Tag; if the Tag has none, dt stays at Now.
                 if ("".Equals(Value))
                 {
-                    var pi = new List<System.Reflection.PropertyInfo>(DataGridView.CurrentRow.Tag.GetType().GetProperties());
-                    foreach (System.Reflection.PropertyInfo fi in pi)
+                    foreach (System.Reflection.PropertyInfo property in DataGridView.CurrentRow.Tag.GetType().GetProperties())
                     {
-                        if (fi.Name == "Date")
+                        if (property.Name == "Date")
                         {
                             // Throws if that property is not a DateTime, and throws on a null Tag.
-                            dt = (DateTime)fi.GetValue(DataGridView.CurrentRow.Tag, null);
+                            dt = (DateTime)property.GetValue(DataGridView.CurrentRow.Tag, null);
                         }
                     }
                 }
